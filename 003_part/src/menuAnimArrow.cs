@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class menuAnimArrow : MonoBehaviour
+{
+    public bool can;
+}

@@ -25,7 +25,7 @@ namespace UnityEngine
             foreach (var b in Live())
                 if (!b.started) { b.started = true; b.Message("Start"); }
             foreach (var b in Live()) b.Message("Update");
-            foreach (var o in Object.pending.ToArray())
+            foreach (var o in Object.pending)
                 if (o is GameObject g) Remove(g);
                 else { o.destroyed = true; ((Component)o).gameObject.components.Remove((Component)o); }
             Object.pending.Clear();

@@ -182,16 +182,14 @@ namespace UnityEngine
     {
         internal static readonly Dictionary<string, int> ints = new Dictionary<string, int>();
         public static void SetInt(string key, int value) => ints[key] = value;
-        public static int GetInt(string key, int defaultValue = 0) => ints.GetValueOrDefault(key, defaultValue);
+        public static int GetInt(string key) => ints.GetValueOrDefault(key);
     }
 
-    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public class RequireComponent : Attribute
     {
         public readonly Type type;
         public RequireComponent(Type requiredComponent) => type = requiredComponent;
     }
 
-    [AttributeUsage(AttributeTargets.Field)]
     public class SerializeField : Attribute { }
 }

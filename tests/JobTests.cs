@@ -38,6 +38,10 @@ public class JobTests
         var text = Overlay().GetComponent<GUIText>();
         Engine.Frame(0.25f);
         Assert.Null(text.text);
+        // A paused frame: timeScale 0, so deltaTime is 0 too.
+        Time.timeScale = 0;
+        Engine.Frame(0);
+        Time.timeScale = 1;
         Engine.Frame(0.25f);
         Assert.Equal("4.00", text.text);
     }

@@ -48,6 +48,8 @@ public class FramesPerSecond : MonoBehaviour
 
     public void Update()
     {
+        // A paused frame (timeScale 0, so deltaTime 0) has no rate and is left out of the average.
+        if (Time.deltaTime == 0) return;
         timeleft -= Time.deltaTime;
         // Each frame adds its instantaneous rate scaled by timeScale. For example, 30 frames of
         // 1/60 s at timeScale 1 sum to 1800, and 1800/30 shows 60.00. At timeScale 0.5 the same

@@ -19,7 +19,7 @@ public class FramesPerSecond : MonoBehaviour
     /// </summary>
     public void Awake()
     {
-        DontDestroyOnLoad(transform.gameObject);
+        DontDestroyOnLoad(gameObject);
     }
 	
 	
@@ -61,7 +61,7 @@ public class FramesPerSecond : MonoBehaviour
         // the frames since the last refresh.
         if( timeleft <= 0.0 )
         {
-            GetComponent<GUIText>().text = ""+(accum/frames).ToString("f2");
+            GetComponent<GUIText>().text = (accum/frames).ToString("f2");
             timeleft = updateInterval;
             accum = 0.0F;
             frames = 0;

@@ -7,11 +7,11 @@ using Xunit;
 // The engine's scene is static, as the engine's is: tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class JobTests
+public class GameScriptTests
 {
     static readonly (float, float) NextLevelButton = (Screen.width / 2 + 20, 100);
 
-    public JobTests() => Engine.Reset();
+    public GameScriptTests() => Engine.Reset();
 
     static GameObject Overlay(string levelName = null)
     {
